@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
-using EarthOdysseyCN;
 using HarmonyLib;
 using Worldbuilder;
 using Xunit;
