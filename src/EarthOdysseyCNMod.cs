@@ -128,7 +128,7 @@ namespace EarthOdysseyCN
             {
                 // Keys are gathered first so entries are not changed while the collection is being
                 // enumerated. Only keys already in the preset are overwritten and none are added.
-                var keys = new System.Collections.Generic.List<string>();
+                var keys = new List<string>();
                 foreach (var kv in __result.factionDescriptionOverrides)
                 {
                     if (FactionDescOverrides.ContainsKey(kv.Key))
@@ -143,7 +143,7 @@ namespace EarthOdysseyCN
             {
                 // For example, a preset with "yookay" and "unknown" keys gets "群岛联邦" for yookay
                 // and leaves unknown untouched.
-                var keys = new System.Collections.Generic.List<string>();
+                var keys = new List<string>();
                 foreach (var kv in __result.factionNameOverrides)
                 {
                     if (FactionNameOverrides.ContainsKey(kv.Key))
